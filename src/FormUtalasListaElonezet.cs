@@ -27,6 +27,7 @@ namespace utalasFileExport {
 		public bool utbsz_hibajelzo = false; //utaloBankszHibajelzo
 		public bool dt_hibajelzo = false; //dateTimeHibajelzo
 		string orig_date_string = "";
+		bool cellValueChanged_fut = false;
 		public int gridSelRowIndex = 0;
 		private IContainer components = null;
 
@@ -75,50 +76,56 @@ namespace utalasFileExport {
 		#region DataGrid eventek
 
 		/// <summary>
-		/// Uses SelectedCells[0] rather than e's row and column, relying on EditOnEnter keeping the
-		/// edited cell selected. Assigning Value raises this event again, but every rule here maps
-		/// its own output to itself. Any exception leaves the value as typed.
+		/// Works on e's cell: the selection can hold more cells than the edited one (the whole new
+		/// row after Új tétel). Assigning Value raises this event again (under Mono even for an
+		/// equal value), so the nested call is skipped; every rule here maps its own output to
+		/// itself. Any exception leaves the value as typed.
 		/// </summary>
 		private void dataGridUtalasLista_CellValueChanged(object sender, DataGridViewCellEventArgs e) {
+			if(cellValueChanged_fut) {
+				return;
+			}
+			cellValueChanged_fut = true;
 			try {
 				//összeg formázása
 				if(e.ColumnIndex== 5) {
 					// Parsed with the current culture; the cell then holds the N2 string, with two
 					// decimals and group separators.
-					double negyv_osszeg = Double.Parse( dataGridUtalasLista.SelectedCells[0].Value.ToString());
-					dataGridUtalasLista.SelectedCells[0].Value= negyv_osszeg.ToString("N2");
+					double negyv_osszeg = Double.Parse( dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value.ToString());
+					dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value= negyv_osszeg.ToString("N2");
 				}
 				//dátumformázás
 				if(e.ColumnIndex==2 || e.ColumnIndex==4) {
-					dataGridUtalasLista.SelectedCells[0].Value= dateFormatString(dataGridUtalasLista.SelectedCells[0].Value.ToString());
+					dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value= dateFormatString(dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value.ToString());
 				}
 				//bankszámlaszámformázása+validálás
 				if(e.ColumnIndex==1) {
-					dataGridUtalasLista.SelectedCells[0].Value= bankszamlaFormatString(dataGridUtalasLista.SelectedCells[0].Value.ToString());
-					if(!validBankszamlaszam(dataGridUtalasLista.SelectedCells[0].Value.ToString())) {
-						dataGridUtalasLista.SelectedCells[0].Style.ForeColor=Color.Red;
-						dataGridUtalasLista.SelectedCells[0].ToolTipText ="Hibás bankszámlaszám!";
+					dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value= bankszamlaFormatString(dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value.ToString());
+					if(!validBankszamlaszam(dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value.ToString())) {
+						dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Style.ForeColor=Color.Red;
+						dataGridUtalasLista[e.ColumnIndex, e.RowIndex].ToolTipText ="Hibás bankszámlaszám!";
 					} else {
-						dataGridUtalasLista.SelectedCells[0].Style.ForeColor=Color.Black;
-						dataGridUtalasLista.SelectedCells[0].ToolTipText="";
+						dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Style.ForeColor=Color.Black;
+						dataGridUtalasLista[e.ColumnIndex, e.RowIndex].ToolTipText="";
 					}
 				}
 				//név karakterszám korlátozása
-				if(e.ColumnIndex == 0 && dataGridUtalasLista.SelectedCells[0].Value.ToString().Length > 32) {
-					dataGridUtalasLista.SelectedCells[0].Value = dataGridUtalasLista.SelectedCells[0].Value.ToString().Substring(0, 32);
+				if(e.ColumnIndex == 0 && dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value.ToString().Length > 32) {
+					dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value = dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value.ToString().Substring(0, 32);
 				}
 				//rendelésiszám korlátozása
-				if(e.ColumnIndex == 3 && dataGridUtalasLista.SelectedCells[0].Value.ToString().Length > 96) {
-					dataGridUtalasLista.SelectedCells[0].Value = dataGridUtalasLista.SelectedCells[0].Value.ToString().Substring(0, 96);
+				if(e.ColumnIndex == 3 && dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value.ToString().Length > 96) {
+					dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value = dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value.ToString().Substring(0, 96);
 				}
 			} catch {
 			} finally {
+				cellValueChanged_fut = false;
 			}
 		}
 		private void dataGridUtalasLista_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e) {
 			if(e.ColumnIndex== 2 || e.ColumnIndex== 4) {
 				// Saved so dateFormatString can restore it when the new date fails to parse.
-				orig_date_string = dataGridUtalasLista.SelectedCells[0].Value.ToString();
+				orig_date_string = dataGridUtalasLista[e.ColumnIndex, e.RowIndex].Value.ToString();
 			}
 		}
 		private void dataGridUtalasLista_CellEndEdit(object sender, DataGridViewCellEventArgs e) {

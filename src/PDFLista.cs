@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
 
 namespace utalasFileExport
 {
