@@ -86,7 +86,7 @@ namespace utalasFileExport {
 
 		private void ujTetel(FormUtalasListaElonezet formULE) {
 			DataTable tabla = (DataTable)formULE.dataGridUtalasLista.DataSource;
-			// An empty date would make the grid's date formatting complain on every paint.
+			// The date columns take only valid dates: an empty one would be shown as the last saved date.
 			string ma = DateTime.Today.ToString("yyyy.MM.dd");
 			tabla.Rows.Add("", "", ma, "", ma, "0", "HUF", "", "");
 			formULE.gridSelRowIndex = -1;

@@ -148,7 +148,7 @@ namespace utalasFileExport {
 			}
 			//dátumformázás
 			if(e.ColumnIndex == 2 || e.ColumnIndex == 4) {
-				e.Value = dateFormatString(e.Value.ToString());
+				e.Value = dateFormatString(e.Value.ToString(), false);
 			}
 			//bankszámlaszámformázása+validálás
 			if(e.ColumnIndex == 1) {
@@ -167,7 +167,11 @@ namespace utalasFileExport {
 			}
 		}
 
-		private string dateFormatString(string date) {
+		/// <summary>
+		/// uzenet: shows the message on a bad date. CellFormatting passes false: it runs on every
+		/// paint, also while the message is open, before CellValueChanged puts the old date back.
+		/// </summary>
+		private string dateFormatString(string date, bool uzenet = true) {
 			string normalizedDate;
 			// Only digits count, read as yyyyMMdd, so "yyyy-MM-dd" and "yyyyMMdd" both become
 			// "yyyy.MM.dd". Digits after the eighth are ignored, and a one-digit month or day
@@ -182,7 +186,9 @@ namespace utalasFileExport {
 				// Falls back to the text saved in CellBeginEdit, so a bad date edit reverts the
 				// cell.
 				normalizedDate = orig_date_string;
-				MessageBox.Show("Hibás dátum formátum!", "Hiba", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				if(uzenet) {
+					MessageBox.Show("Hibás dátum formátum!", "Hiba", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				}
 			}
 			return normalizedDate;
 		}

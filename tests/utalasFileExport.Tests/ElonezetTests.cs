@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static utalasFileExport.Tests.TesztSegito;
@@ -55,6 +56,31 @@ namespace utalasFileExport.Tests
             CellaIr(formULE, 1, 1, "10400005-12345670");
             Assert.Equal(Color.Black, dgv[1, 1].Style.ForeColor);
             Assert.Equal("", dgv[1, 1].ToolTipText);
+        }
+
+        [Fact]
+        public void HibasDatumEgyUzenetEsVisszaall()
+        {
+            FormUtalasListaElonezet formULE = Elonezet(FoAblak(0, 0), Elso);
+            int uzenetek = 0;
+            Timer zaro = new Timer { Interval = 200 };
+            zaro.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Hiba").ToList())
+                {
+                    uzenetek++;
+                    f.Close();
+                }
+                // More than one message: hide the list so that its paints open no more.
+                formULE.Visible = uzenetek < 2;
+            };
+            zaro.Start();
+            CellaIr(formULE, 0, 4, "2026.13.45");
+            Application.DoEvents();
+            zaro.Stop();
+
+            Assert.Equal(1, uzenetek);
+            Assert.Equal("2026.12.15", formULE.dataGridUtalasLista[4, 0].Value);
         }
 
         [Fact]
