@@ -10,10 +10,11 @@ namespace utalasFileExport
     class ErsteEdifactFormatGen
     {
         public void formatGen(TextWriter tw,string destinationFile, FormUtalasListaElonezet formULE, RadioButton radioButtonErteknapNincs, RadioButton radioButtonErteknapEgyeni, RadioButton radioButtonErteknapFizhat, DateTimePicker dateTimePickerErteknap) {
+            try
             {
                 UtilFunctions utilFunctions = new UtilFunctions();
 
-                tw = new StreamWriter(destinationFile, true, Encoding.GetEncoding(1252));
+                tw = new StreamWriter(destinationFile, false, Encoding.GetEncoding(1252));
                 String tempText = "";
 
                 DateTime now = DateTime.Now;
@@ -38,7 +39,7 @@ namespace utalasFileExport
                     tempText += (utilFunctions.karakterGen(47 - numberOnlyAccount.Length, " ")); //40-55.pozíció - Rögzített érték(sztring)
 
                     tempText += "0"; // 37.pozíció - Rögzített érték(0)
-                    tempText += formULE.textBoxUtaloNeve.Text.ToString(); //39-70.pozíció - utaló neve(kötelező)
+                    tempText += formULE.textBoxUtaloNeve.Text.Length > 32 ? formULE.textBoxUtaloNeve.Text.Substring(0, 32) : formULE.textBoxUtaloNeve.Text; //39-70.pozíció - utaló neve(kötelező)
                     tempText += (utilFunctions.karakterGen(32 - (formULE.textBoxUtaloNeve.Text.ToString()).Length, " ")); //71-118.pozíció - Rögzített érték(sztring)
                     tempText += utilFunctions.karakterGen(117, " ");
 
@@ -78,14 +79,14 @@ namespace utalasFileExport
 
                     tempText += "2"; //578. pozíció - Rögzített érték(2)
 
-                    if (!((new string((formULE.dataGridUtalasLista.Rows[i].Cells[5].Value.ToString()).Where(char.IsDigit).ToArray())).ToString().Length > 13))
+                    if (!((new string((Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")).Where(char.IsDigit).ToArray())).ToString().Length > 13))
                     {
-                        tempText += utilFunctions.karakterGen(13 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[5].Value.ToString()).Where(char.IsDigit).ToArray())).ToString().Length, "0");
-                        tempText += new string((formULE.dataGridUtalasLista.Rows[i].Cells[5].Value.ToString()).Where(char.IsDigit).ToArray()).ToString(); //579-591.pozíció - Összeg (nulla kitöltéssel jobbra igazított) 
+                        tempText += utilFunctions.karakterGen(13 - (new string((Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")).Where(char.IsDigit).ToArray())).ToString().Length, "0");
+                        tempText += new string((Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")).Where(char.IsDigit).ToArray()).ToString(); //579-591.pozíció - Összeg (nulla kitöltéssel jobbra igazított) 
                     }
                     else
                     {
-                        tempText += formULE.dataGridUtalasLista.Rows[i].Cells[5].Value.ToString().Replace(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, "").Replace(" ", "").Substring(0, 13); //579-591.pozíció - Összeg (nulla kitöltéssel jobbra igazított) 
+                        tempText += Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00").Replace(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, "").Replace(" ", "").Substring(0, 13); //579-591.pozíció - Összeg (nulla kitöltéssel jobbra igazított) 
                     }
 
                     tempText += utilFunctions.karakterGen(12, " "); //592 - 603.pozíció - Számlaszám(szóközzel jobbra igazítva) 
@@ -118,7 +119,10 @@ namespace utalasFileExport
                     tw.Write(tempText);
                 }
             }
-            tw.Close();
+            finally
+            {
+                tw?.Close();
+            }
         }
     }
 }

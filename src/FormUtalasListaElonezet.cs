@@ -28,6 +28,7 @@ namespace utalasFileExport {
 		public bool dt_hibajelzo = false; //dateTimeHibajelzo
 		string orig_date_string = "";
 		bool cellValueChanged_fut = false;
+		ToolTip toolTipUtaloBSzama = new ToolTip();
 		public int gridSelRowIndex = 0;
 		private IContainer components = null;
 
@@ -45,13 +46,11 @@ namespace utalasFileExport {
 			}
 			if(!validBankszamlaszam(textBoxUtaloBSzama.Text)) {
 				textBoxUtaloBSzama.ForeColor = Color.Red;
-				ToolTip t = new ToolTip();
-				t.SetToolTip(textBoxUtaloBSzama, "Hibás bankszámlaszám!");
+				toolTipUtaloBSzama.SetToolTip(textBoxUtaloBSzama, "Hibás bankszámlaszám!");
 				utbsz_hibajelzo = true;
 			} else {
 				textBoxUtaloBSzama.ForeColor = Color.Black;
-				ToolTip t = new ToolTip();
-				t.SetToolTip(textBoxUtaloBSzama, "");
+				toolTipUtaloBSzama.SetToolTip(textBoxUtaloBSzama, "");
 				utbsz_hibajelzo = false;
 			}
 		}
@@ -168,8 +167,9 @@ namespace utalasFileExport {
 		}
 
 		/// <summary>
-		/// uzenet: shows the message on a bad date. CellFormatting passes false: it runs on every
-		/// paint, also while the message is open, before CellValueChanged puts the old date back.
+		/// uzenet: shows the message on a bad date and gives back the text saved in CellBeginEdit.
+		/// CellFormatting passes false: it runs on every paint, also while the message is open,
+		/// and shows a bad stored text as it is, since the saved text may be another cell's.
 		/// </summary>
 		private string dateFormatString(string date, bool uzenet = true) {
 			string normalizedDate;
@@ -183,9 +183,9 @@ namespace utalasFileExport {
 				string dd = numbersOfDate.Substring(6, 2);
 				normalizedDate = DateTime.Parse(yyyy + "." + mm + "." + dd + ".").ToString("yyyy.MM.dd");
 			} catch {
-				// Falls back to the text saved in CellBeginEdit, so a bad date edit reverts the
+				// A bad date edit falls back to the text saved in CellBeginEdit, so it reverts the
 				// cell.
-				normalizedDate = orig_date_string;
+				normalizedDate = uzenet ? orig_date_string : date;
 				if(uzenet) {
 					MessageBox.Show("Hibás dátum formátum!", "Hiba", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
@@ -197,7 +197,8 @@ namespace utalasFileExport {
 		/// Reduces input to three dash-separated groups of eight digits. With 16 to 23 digits,
 		/// digits past the sixteenth are dropped and the third group becomes eight zeros, so
 		/// "12345678123456789" gives "12345678-12345678-00000000". A letter in the first two
-		/// characters also skips the first two digits.
+		/// characters also skips the first two digits, and the counts apply to the digits after
+		/// them.
 		/// </summary>
 		private string bankszamlaFormatString(string bankszamla) {
 			string normalizedBankszamla;
@@ -211,7 +212,7 @@ namespace utalasFileExport {
 				string thirdNormBank = "00000000";
 
 				normalizedBankszamla = firstNormBank + "-" + secondNormBank + "-" + thirdNormBank;
-			} else if(numInBankszamla.Count() >= 16 && numInBankszamla.Count() < 24
+			} else if(numInBankszamla.Count() >= 18 && numInBankszamla.Count() < 26
 				&& new String(bankszamla.Substring(0, 2).Where(Char.IsLetter).ToArray()).Count() != 0) {
 				//16 digit, leading letter -> fill with zeros, remove letter
 				string firstNormBank = numInBankszamla.Substring(2, 8);
@@ -227,7 +228,7 @@ namespace utalasFileExport {
 				string thirdNormBank = numInBankszamla.Substring(16, 8);
 
 				normalizedBankszamla = firstNormBank + "-" + secondNormBank + "-" + thirdNormBank;
-			} else if(numInBankszamla.Count() >= 24
+			} else if(numInBankszamla.Count() >= 26
 				&& new String(bankszamla.Substring(0, 2).Where(Char.IsLetter).ToArray()).Count() != 0) {
 				//24 digit, leading letter -> remove letter, remove right
 				string firstNormBank = numInBankszamla.Substring(2, 8);
@@ -278,6 +279,7 @@ namespace utalasFileExport {
 		private void dataGridUtalasLista_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e) {
 			if(e.Control is TextBox) {
 				TextBox innerTextBox = e.Control as TextBox;
+				innerTextBox.KeyPress -= innerTextBox_KeyPress;
 				innerTextBox.KeyPress += innerTextBox_KeyPress;
 			}
 		}

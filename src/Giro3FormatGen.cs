@@ -10,6 +10,7 @@ namespace utalasFileExport
     {
         public void formatGen(TextWriter tw, string destinationFile, FormUtalasListaElonezet formULE, RadioButton radioButtonErteknapNincs, RadioButton radioButtonErteknapEgyeni, RadioButton radioButtonErteknapFizhat, DateTimePicker dateTimePickerErteknap, String kezdAzon, String utalJogcim)
         {
+            try
             {
 
                 /*
@@ -19,7 +20,7 @@ namespace utalasFileExport
 	            */
                 UtilFunctions utilFunctions = new UtilFunctions();
 
-                tw = new StreamWriter(destinationFile, true, Encoding.GetEncoding(852));
+                tw = new StreamWriter(destinationFile, false, Encoding.GetEncoding(852));
                 String tempText = "";
 
                 DateTime now = DateTime.Now;
@@ -87,7 +88,7 @@ namespace utalasFileExport
                     tempText += "02"; //0-1.pozíció
                     tempText += utilFunctions.karakterGen(6 - ((i + 1).ToString().Length), "0"); //2-7.pozíció - Tételazonosító (nullákkal balról jobbra kitöltve, legyen 000001-től kezdődően)
                     tempText += (i + 1).ToString();
-                    tempText += utilFunctions.karakterGen(8, " "); //24-31. pozíció - Üres
+                    tempText += utilFunctions.karakterGen(24, " "); //8-31. pozíció - Üres
                     osszeg += decimal.ToInt32(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value)); //32-41.pozíció - Tétel és a fájl összeg közötti kapcsolat miatt.
 
                     string valami =
@@ -151,7 +152,10 @@ namespace utalasFileExport
                 tw.Write(tempText);
                 #endregion
             }
-            tw.Close();
+            finally
+            {
+                tw?.Close();
+            }
         }
     }
 

@@ -11,10 +11,11 @@ namespace utalasFileExport
     {
         public void formatGen(TextWriter tw, string destinationFile, FormUtalasListaElonezet formULE, RadioButton radioButtonErteknapNincs, RadioButton radioButtonErteknapEgyeni, RadioButton radioButtonErteknapFizhat, DateTimePicker dateTimePickerErteknap)
         {
+            try
             {
                 UtilFunctions utilFunctions = new UtilFunctions();
 
-                tw = new StreamWriter(destinationFile, true, Encoding.GetEncoding(852));
+                tw = new StreamWriter(destinationFile, false, Encoding.GetEncoding(852));
                 String tempText = "";
 
                 DateTime now = DateTime.Now;
@@ -84,7 +85,7 @@ namespace utalasFileExport
                     fajlOsszeg += Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value);
                     Console.WriteLine(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString());
                     string valami =
-                        Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString()
+                        Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")
                         .Replace(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, "");
                     if (!(valami.Length > 15))
                     {
@@ -128,12 +129,12 @@ namespace utalasFileExport
                 tempText += "63"; //0-1. pozíció    
                 string record = (formULE.dataGridUtalasLista.Rows.Count).ToString();
                 tempText += (utilFunctions.karakterGen(6 - record.Length, "0")) + record; //2-7.pozíció - fájlon lévő tételek db száma(nullákkal balról jobbra kitöltve)
-                string valami2 = edfHeadertOsszeg.ToString();
+                string valami2 = edfHeadertOsszeg.ToString().PadLeft(24, '0');
                 tempText += valami2.Substring(valami2.Length - 24, 24); //8-31.pozíció - Számlaszámok összege
                 tempText += utilFunctions.karakterGen(134, " "); //32-165 -* Banki használatra / ezt a részt mellőzhetjük
 
                 string valami3 =
-                    fajlOsszeg.ToString()
+                    fajlOsszeg.ToString("0.00")
                     .Replace(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, "");
                 if (!(valami3.Length > 15))
                 {
@@ -149,7 +150,10 @@ namespace utalasFileExport
                 tw.Write(tempText);
                 #endregion
             }
-            tw.Close();
+            finally
+            {
+                tw?.Close();
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -61,7 +62,7 @@ namespace utalasFileExport.Tests
         [Fact]
         public void HibasDatumEgyUzenetEsVisszaall()
         {
-            FormUtalasListaElonezet formULE = Elonezet(FoAblak(0, 0), Elso);
+            FormUtalasListaElonezet formULE = Elonezet(FoAblak(0, 0), Elso, Masodik);
             int uzenetek = 0;
             Timer zaro = new Timer { Interval = 200 };
             zaro.Tick += (s, e) =>
@@ -81,6 +82,9 @@ namespace utalasFileExport.Tests
 
             Assert.Equal(1, uzenetek);
             Assert.Equal("2026.12.15", formULE.dataGridUtalasLista[4, 0].Value);
+            // A stored date that does not read is shown as it is, not as the date saved above.
+            ((DataTable)formULE.dataGridUtalasLista.DataSource).Rows[1][4] = "";
+            Assert.Equal("", formULE.dataGridUtalasLista[4, 1].FormattedValue);
         }
 
         [Fact]

@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.IO;
 using Xunit;
 using static utalasFileExport.Tests.TesztSegito;
 
@@ -43,8 +45,8 @@ namespace utalasFileExport.Tests
             string fej = rekordok[0];
             Assert.Equal("01ATUTAL0A12345678    " + DateTime.Today.ToString("yyyyMMdd"), fej.Substring(0, 30));
             Assert.Equal("1177301611111018        " + fejErteknap + "KOZ" + "Teszt Kft".PadRight(35), fej.Substring(34, 70));
-            Assert.Equal("02000001        0000001234" + Utalo + new string(' ', 24) + "Alfa Beszállító Kft".PadRight(35) + new string(' ', 35) + "Alfa Beszállító Kft".PadRight(35) + "Számla 2026/1".PadRight(70), rekordok[1]);
-            Assert.Equal("02000002        0000000099104000051234567000000000", rekordok[2].Substring(0, 50));
+            Assert.Equal("02000001" + new string(' ', 24) + "0000001234" + Utalo + new string(' ', 24) + "Alfa Beszállító Kft".PadRight(35) + new string(' ', 35) + "Alfa Beszállító Kft".PadRight(35) + "Számla 2026/1".PadRight(70), rekordok[1]);
+            Assert.Equal("02000002" + new string(' ', 24) + "0000000099104000051234567000000000", rekordok[2].Substring(0, 66));
             Assert.Equal("030000020000000000001333", rekordok[3]);
         }
 
@@ -85,6 +87,53 @@ namespace utalasFileExport.Tests
             Assert.Equal("43000001" + Utalo + "Alfa Beszállító Kft".PadRight(38) + "Számla 2026/1".PadRight(96) + "000000000123450HUF" + elsoErteknap + new string(' ', 12) + "000000" + new string(' ', 46), rekordok[1]);
             Assert.Equal("000000000009900HUF" + masodikErteknap, rekordok[2].Substring(166, 26));
             Assert.Equal("63000002221730212345668800000000" + new string(' ', 134) + "000000000133350" + new string(' ', 75), rekordok[3]);
+        }
+
+        [Theory]
+        [InlineData(0, 47, 291)]
+        [InlineData(2, 70, 939)]
+        [InlineData(3, 70, 939)]
+        public void HosszuUtaloNevLevagva(int formatum, int nevHelye, int hossz)
+        {
+            FormUtalasFileExport fo = FoAblak(formatum, 0, utaloNeve: "Kovács és Társa Beszállító és Szolgáltató Kft");
+            string r = Export(fo, Elonezet(fo, Elso), 1252)[0];
+
+            Assert.Equal(hossz, r.Length);
+            Assert.Equal("Kovács és Társa Beszállító és Sz", r.Substring(nevHelye, 32));
+        }
+
+        /// <summary>
+        /// An amount that the preview did not format, with one decimal, is still written with two.
+        /// </summary>
+        [Theory]
+        [InlineData(2, 1252, 0, 809, "0000000123450")]
+        [InlineData(3, 1252, 0, 809, "0000000123450")]
+        [InlineData(4, 852, 1, 166, "000000000123450")]
+        public void OsszegKetTizedessel(int formatum, int kodlap, int rekord, int helye, string osszeg)
+        {
+            FormUtalasFileExport fo = FoAblak(formatum, 0);
+            FormUtalasListaElonezet formULE = Elonezet(fo, Elso);
+            ((DataTable)formULE.dataGridUtalasLista.DataSource).Rows[0][5] = "1234,5";
+
+            Assert.Equal(osszeg, Export(fo, formULE, kodlap)[rekord].Substring(helye, osszeg.Length));
+        }
+
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(4)]
+        public void HibanalFajlLezarva(int formatum)
+        {
+            FormUtalasFileExport fo = FoAblak(formatum, 2);
+            FormUtalasListaElonezet formULE = Elonezet(fo, Elso);
+            ((DataTable)formULE.dataGridUtalasLista.DataSource).Rows[0][4] = "";
+            string fajl = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+
+            Assert.Throws<FormatException>(() => fo.exportKeszit(formULE, fajl));
+            File.Open(fajl, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+            File.Delete(fajl);
         }
     }
 }

@@ -23,9 +23,9 @@ namespace utalasFileExport.Tests
         /// <summary>
         /// erteknap: 0 none, 1 the chosen date 2026.12.24, 2 each payee's due date.
         /// </summary>
-        public static FormUtalasFileExport FoAblak(int formatum, int erteknap, string utaloBankszamlaszam = "11773016-11111018")
+        public static FormUtalasFileExport FoAblak(int formatum, int erteknap, string utaloBankszamlaszam = "11773016-11111018", string utaloNeve = "Teszt Kft")
         {
-            FormUtalasFileExport fo = new FormUtalasFileExport("Teszt Kft", utaloBankszamlaszam, "A12345678", "");
+            FormUtalasFileExport fo = new FormUtalasFileExport(utaloNeve, utaloBankszamlaszam, "A12345678", "");
             fo.comboBoxFormatum.SelectedIndex = formatum;
             new[] { fo.radioButtonErteknapNincs, fo.radioButtonErteknapEgyeni, fo.radioButtonErteknapFizhat }[erteknap].Checked = true;
             fo.dateTimePickerErteknap.Value = new DateTime(2026, 12, 24);
@@ -61,11 +61,13 @@ namespace utalasFileExport.Tests
         }
 
         /// <summary>
-        /// Exports through the main form into a new file and returns its records.
+        /// Exports through the main form twice into the same file, the second export replacing
+        /// the first, and returns its records.
         /// </summary>
         public static string[] Export(FormUtalasFileExport fo, FormUtalasListaElonezet formULE, int kodlap)
         {
             string fajl = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+            fo.exportKeszit(formULE, fajl);
             fo.exportKeszit(formULE, fajl);
             string szoveg = File.ReadAllText(fajl, Encoding.GetEncoding(kodlap));
             File.Delete(fajl);
