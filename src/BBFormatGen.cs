@@ -24,8 +24,6 @@ namespace utalasFileExport
             {
 
                 String osszeiro = "";
-                DateTime now = DateTime.Now;
-                DateTime fajlvegeny = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
 
                 //sorok ciklusa
                 for (int i = 0; i < formULE.dataGridUtalasLista.Rows.Count; i++)

@@ -18,7 +18,7 @@ namespace utalasFileExport
                 String tempText = "";
 
                 DateTime now = DateTime.Now;
-                DateTime refernciaszam = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
+                DateTime referenciaszam = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
 
 
 
@@ -29,7 +29,7 @@ namespace utalasFileExport
                     #region Ügylet azonosító
                     tempText += "PAYORD"; //0-3. pozíció - Rögzített érték(PAYORD)
                     tempText += "DO"; //7-8.pozíció - Rögzített érték(DO)
-                    tempText += refernciaszam.ToString("yyyyMMddHHmmss"); //9-23.pozíció - UGYFÉLREFERENCIA SZÁM(MEGADOTT STRUKTÚRÁBAN kötelező pl: ÉÉÉÉHHNNÓÓPP99999999999)w
+                    tempText += referenciaszam.ToString("yyyyMMddHHmmss"); //9-23.pozíció - UGYFÉLREFERENCIA SZÁM(MEGADOTT STRUKTÚRÁBAN kötelező pl: ÉÉÉÉHHNNÓÓPP99999999999)w
                     string numberOnlyAccount = new string((formULE.textBoxUtaloBSzama.Text).Where(char.IsDigit).ToArray()).ToString();
                     if (numberOnlyAccount.Length == 24 && numberOnlyAccount.Substring(16, 8) == "00000000")
                     {

@@ -23,9 +23,6 @@ namespace utalasFileExport
                 tw = new StreamWriter(destinationFile, false, Encoding.GetEncoding(852));
                 String tempText = "";
 
-                DateTime now = DateTime.Now;
-                DateTime refernciaszam = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
-
                 #region Fájl fejrész
                 tempText = "";
                 tempText += "01"; //Rekordazonosító
@@ -91,16 +88,16 @@ namespace utalasFileExport
                     tempText += utilFunctions.karakterGen(24, " "); //8-31. pozíció - Üres
                     osszeg += decimal.ToInt32(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value)); //32-41.pozíció - Tétel és a fájl összeg közötti kapcsolat miatt.
 
-                    string valami =
+                    string osszegSzoveg =
                         (decimal.ToInt32(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value)).ToString());
-                    if (!(valami.Length > 10))
+                    if (!(osszegSzoveg.Length > 10))
                     {
-                        tempText += utilFunctions.karakterGen(10 - valami.Length, "0"); //32-41.pozíció - Tétel összege(nullákkal balról jobbra kitöltve) 
-                        tempText += valami;
+                        tempText += utilFunctions.karakterGen(10 - osszegSzoveg.Length, "0"); //32-41.pozíció - Tétel összege(nullákkal balról jobbra kitöltve) 
+                        tempText += osszegSzoveg;
                     }
                     else
                     {
-                        tempText += valami.Substring(0, 10); //32-41.pozíció - Tétel összege(nullákkal balról jobbra kitöltve) 
+                        tempText += osszegSzoveg.Substring(0, 10); //32-41.pozíció - Tétel összege(nullákkal balról jobbra kitöltve) 
                     }
                     tempText += new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray()); //42-65.pozíció - Utaló bankszámlaszám (nullákkal balról jobbra kitöltve)
                     tempText += (utilFunctions.karakterGen(24 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).ToString().Length, " ")); //66-89.pozíció - Utaló bankszámlaszám (szóközzel betöltve, jobbra igazítva)

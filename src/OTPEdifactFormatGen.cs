@@ -25,7 +25,7 @@ namespace utalasFileExport
                 DateTime now = DateTime.Now;
                 // Seconds precision, so every record written in one run carries the same timestamp,
                 // for example "DO20240131142530".
-                DateTime fajlvegeny = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
+                DateTime referenciaszam = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
 
                 //sorok ciklusa
                 for (int i = 0; i < formULE.dataGridUtalasLista.Rows.Count; i++)
@@ -37,7 +37,7 @@ namespace utalasFileExport
 
                     //levonó azonosító jel
                     osszeiro += "DO";
-                    osszeiro += fajlvegeny.ToString("yyyyMMddHHmmss");
+                    osszeiro += referenciaszam.ToString("yyyyMMddHHmmss");
 
                     string bszam = new string(formULE.textBoxUtaloBSzama.Text.Where(Char.IsDigit).ToArray()).ToString();
 

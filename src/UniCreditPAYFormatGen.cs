@@ -18,11 +18,6 @@ namespace utalasFileExport
                 tw = new StreamWriter(destinationFile, false, Encoding.GetEncoding(852));
                 String tempText = "";
 
-                DateTime now = DateTime.Now;
-                DateTime refernciaszam = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
-
-
-
                 #region Fejléc tipús rekord
                 tempText = "";
 
@@ -40,7 +35,7 @@ namespace utalasFileExport
 
                 #region Végösszeg
                 decimal fajlOsszeg = 0;
-                decimal edfHeadertOsszeg = 0;
+                decimal szamlaszamokOsszege = 0;
                 #endregion
 
                 for (int i = 0; i < formULE.dataGridUtalasLista.Rows.Count; i++)
@@ -52,7 +47,7 @@ namespace utalasFileExport
                     tempText +=(i+1).ToString();
                     string szamlaszamNullakkal = new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray()).ToString();
                     szamlaszamNullakkal += utilFunctions.karakterGen(24 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).ToString().Length, "0"); //Számlaszám (nullákkal jobbra kitöltve)
-                    edfHeadertOsszeg += decimal.Parse(szamlaszamNullakkal);
+                    szamlaszamokOsszege += decimal.Parse(szamlaszamNullakkal);
                     tempText += new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray()) + utilFunctions.karakterGen(24 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).ToString().Length, " "); //8-31.pozíció - Számlaszám (szóközzel kitöltve)
                     //Kedvezményezett neve
 
@@ -84,16 +79,16 @@ namespace utalasFileExport
 
                     fajlOsszeg += Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value);
                     Console.WriteLine(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString());
-                    string valami =
+                    string osszegSzoveg =
                         Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")
                         .Replace(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, "");
-                    if (!(valami.Length > 15))
+                    if (!(osszegSzoveg.Length > 15))
                     {
-                        tempText += utilFunctions.karakterGen(15-valami.Length, "0"); //166-180.pozíció - Összeg (nullákkal balról kitöltve) 
-                        tempText += valami;
+                        tempText += utilFunctions.karakterGen(15-osszegSzoveg.Length, "0"); //166-180.pozíció - Összeg (nullákkal balról kitöltve) 
+                        tempText += osszegSzoveg;
                     }else
                     {
-                        tempText += valami.Substring(0, 15); //166-180.pozíció - Összeg 
+                        tempText += osszegSzoveg.Substring(0, 15); //166-180.pozíció - Összeg 
                     }
 
                     tempText += "HUF"; //181-183.pozíció - *
@@ -129,21 +124,21 @@ namespace utalasFileExport
                 tempText += "63"; //0-1. pozíció    
                 string record = (formULE.dataGridUtalasLista.Rows.Count).ToString();
                 tempText += (utilFunctions.karakterGen(6 - record.Length, "0")) + record; //2-7.pozíció - fájlon lévő tételek db száma(nullákkal balról jobbra kitöltve)
-                string valami2 = edfHeadertOsszeg.ToString().PadLeft(24, '0');
-                tempText += valami2.Substring(valami2.Length - 24, 24); //8-31.pozíció - Számlaszámok összege
+                string szamlaszamokOsszegeSzoveg = szamlaszamokOsszege.ToString().PadLeft(24, '0');
+                tempText += szamlaszamokOsszegeSzoveg.Substring(szamlaszamokOsszegeSzoveg.Length - 24, 24); //8-31.pozíció - Számlaszámok összege
                 tempText += utilFunctions.karakterGen(134, " "); //32-165 -* Banki használatra / ezt a részt mellőzhetjük
 
-                string valami3 =
+                string fajlOsszegSzoveg =
                     fajlOsszeg.ToString("0.00")
                     .Replace(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, "");
-                if (!(valami3.Length > 15))
+                if (!(fajlOsszegSzoveg.Length > 15))
                 {
-                    tempText += utilFunctions.karakterGen(15 - valami3.Length, "0"); //166-180.pozíció - Tételek összege(nullákkal balról jobbra kitöltve) 
-                    tempText += valami3;
+                    tempText += utilFunctions.karakterGen(15 - fajlOsszegSzoveg.Length, "0"); //166-180.pozíció - Tételek összege(nullákkal balról jobbra kitöltve) 
+                    tempText += fajlOsszegSzoveg;
                 }
                 else
                 {
-                    tempText += valami3.Substring(0, 15); //166-180.pozíció - Tételek összege(nullákkal balról jobbra kitöltve) 
+                    tempText += fajlOsszegSzoveg.Substring(0, 15); //166-180.pozíció - Tételek összege(nullákkal balról jobbra kitöltve) 
                 }
                 tempText += utilFunctions.karakterGen(75, " "); //181-255 * Banki használatra / ezt a részt mellőzhetjük
 
