@@ -48,7 +48,7 @@ namespace utalasFileExport
                     //utaló rekord azonosítója, 410-nek kell lennie
                     osszeiro += "410";
                     //levonó számlaszáma
-                    string bszam = new string(formULE.textBoxUtaloBSzama.Text.Where(Char.IsDigit).ToArray()).ToString();
+                    string bszam = new string(formULE.textBoxUtaloBSzama.Text.Where(Char.IsDigit).ToArray());
                     osszeiro += bszam;
                     // Only digits of the payer account are kept, so "11111111-22222222" becomes 16
                     // digits plus 8 spaces. More than 24 digits make the pad count negative.
@@ -57,14 +57,14 @@ namespace utalasFileExport
                     osszeiro += (formULE.textBoxUtaloNeve.Text.Length > 32 ? formULE.textBoxUtaloNeve.Text.Substring(0, 32) : formULE.textBoxUtaloNeve.Text);
                     // A payer name of more than 32 characters is cut; its pad count is then
                     // negative and adds nothing.
-                    osszeiro += (util.karakterGen(32 - formULE.textBoxUtaloNeve.Text.ToString().Length, " "));
+                    osszeiro += (util.karakterGen(32 - formULE.textBoxUtaloNeve.Text.Length, " "));
                     osszeiro += (util.karakterGen(4, " "));
 
                     //készpénzfizetési fiók vagy pénzforgalmi számlaszám (kedv.fiz.aj.)
-                    osszeiro += new string(formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString().Where(Char.IsDigit).ToArray()).ToString();
+                    osszeiro += new string(formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString().Where(Char.IsDigit).ToArray());
                     // The payee account is reduced to its digits and padded to 24, the same as the
                     // payer account.
-                    osszeiro += (util.karakterGen(24 - new string(formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString().Where(Char.IsDigit).ToArray()).ToString().Length, " "));
+                    osszeiro += (util.karakterGen(24 - new string(formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString().Where(Char.IsDigit).ToArray()).Length, " "));
 
                     //kedvezményezett nevének megadása
                     if (formULE.dataGridUtalasLista.Rows[i].Cells[0].Value.ToString().Length > 32)
@@ -102,10 +102,10 @@ namespace utalasFileExport
                     // digits only gives "12345", right-aligned in 15 characters.
                     osszeg100Nelkul = osszeg100Nelkul.Split(',')[0];
 
-                    if (!(new string(osszeg100Nelkul.Where(Char.IsDigit).ToArray()).ToString().Length > 15))
+                    if (!(new string(osszeg100Nelkul.Where(Char.IsDigit).ToArray()).Length > 15))
                     {
-                        osszeiro += (util.karakterGen(15 - new string(osszeg100Nelkul.ToString().Where(Char.IsDigit).ToArray()).ToString().Length, " "));
-                        osszeiro += new string(osszeg100Nelkul.Where(Char.IsDigit).ToArray()).ToString();
+                        osszeiro += (util.karakterGen(15 - new string(osszeg100Nelkul.Where(Char.IsDigit).ToArray()).Length, " "));
+                        osszeiro += new string(osszeg100Nelkul.Where(Char.IsDigit).ToArray());
                     }
                     else
                     {

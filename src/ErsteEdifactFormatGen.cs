@@ -30,7 +30,7 @@ namespace utalasFileExport
                     tempText += "PAYORD"; //0-3. pozíció - Rögzített érték(PAYORD)
                     tempText += "DO"; //7-8.pozíció - Rögzített érték(DO)
                     tempText += referenciaszam.ToString("yyyyMMddHHmmss"); //9-23.pozíció - UGYFÉLREFERENCIA SZÁM(MEGADOTT STRUKTÚRÁBAN kötelező pl: ÉÉÉÉHHNNÓÓPP99999999999)w
-                    string numberOnlyAccount = new string((formULE.textBoxUtaloBSzama.Text).Where(char.IsDigit).ToArray()).ToString();
+                    string numberOnlyAccount = new string((formULE.textBoxUtaloBSzama.Text).Where(char.IsDigit).ToArray());
                     if (numberOnlyAccount.Length == 24 && numberOnlyAccount.Substring(16, 8) == "00000000")
                     {
                         numberOnlyAccount = numberOnlyAccount.Substring(0, 16);
@@ -40,11 +40,11 @@ namespace utalasFileExport
 
                     tempText += "0"; // 37.pozíció - Rögzített érték(0)
                     tempText += formULE.textBoxUtaloNeve.Text.Length > 32 ? formULE.textBoxUtaloNeve.Text.Substring(0, 32) : formULE.textBoxUtaloNeve.Text; //39-70.pozíció - utaló neve(kötelező)
-                    tempText += (utilFunctions.karakterGen(32 - (formULE.textBoxUtaloNeve.Text.ToString()).Length, " ")); //71-118.pozíció - Rögzített érték(sztring)
+                    tempText += (utilFunctions.karakterGen(32 - formULE.textBoxUtaloNeve.Text.Length, " ")); //71-118.pozíció - Rögzített érték(sztring)
                     tempText += utilFunctions.karakterGen(117, " ");
 
-                    tempText += new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray()).ToString();
-                    tempText += (utilFunctions.karakterGen(47 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).ToString().Length, " ")); // 40-55.pozíció - Rögzített érték(sztring)
+                    tempText += new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray());
+                    tempText += (utilFunctions.karakterGen(47 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).Length, " ")); // 40-55.pozíció - Rögzített érték(sztring)
                     tempText += "0"; // 56.pozíció - Rögzített érték(0)
                     tempText += utilFunctions.karakterGen(64, " "); // ()57-92 Rögzített érték(sztring)
 
@@ -79,10 +79,10 @@ namespace utalasFileExport
 
                     tempText += "2"; //578. pozíció - Rögzített érték(2)
 
-                    if (!((new string((Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")).Where(char.IsDigit).ToArray())).ToString().Length > 13))
+                    if (!((new string((Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")).Where(char.IsDigit).ToArray())).Length > 13))
                     {
-                        tempText += utilFunctions.karakterGen(13 - (new string((Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")).Where(char.IsDigit).ToArray())).ToString().Length, "0");
-                        tempText += new string((Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")).Where(char.IsDigit).ToArray()).ToString(); //579-591.pozíció - Összeg (nulla kitöltéssel jobbra igazított) 
+                        tempText += utilFunctions.karakterGen(13 - (new string((Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")).Where(char.IsDigit).ToArray())).Length, "0");
+                        tempText += new string((Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00")).Where(char.IsDigit).ToArray()); //579-591.pozíció - Összeg (nulla kitöltéssel jobbra igazított) 
                     }
                     else
                     {

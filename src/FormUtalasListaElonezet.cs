@@ -176,7 +176,7 @@ namespace utalasFileExport {
 			// Only digits count, read as yyyyMMdd, so "yyyy-MM-dd" and "yyyyMMdd" both become
 			// "yyyy.MM.dd". Digits after the eighth are ignored, and a one-digit month or day
 			// shifts the split.
-			string numbersOfDate = new String(date.Where(Char.IsDigit).ToArray()).ToString();
+			string numbersOfDate = new String(date.Where(Char.IsDigit).ToArray());
 			try {
 				string yyyy = numbersOfDate.Substring(0, 4);
 				string mm = numbersOfDate.Substring(4, 2);
@@ -202,7 +202,7 @@ namespace utalasFileExport {
 		/// </summary>
 		private string bankszamlaFormatString(string bankszamla) {
 			string normalizedBankszamla;
-			string numInBankszamla = new String(bankszamla.Where(Char.IsDigit).ToArray()).ToString();
+			string numInBankszamla = new String(bankszamla.Where(Char.IsDigit).ToArray());
 
 			if(numInBankszamla.Count() >= 16 && numInBankszamla.Count()< 24
 				&& new String(bankszamla.Substring(0, 2).Where(Char.IsLetter).ToArray()).Count() == 0) {

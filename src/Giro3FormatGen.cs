@@ -41,7 +41,7 @@ namespace utalasFileExport
                 
                 
                 tempText += (DateTime.Now.ToString("yyyyMMdd") + DateTime.Now.ToString("mmss")); //Fájl létrehozásának dátuma, Idege feladó fájlazonosító,
-                string numberOnlyAccount = new string((formULE.textBoxUtaloBSzama.Text).Where(char.IsDigit).ToArray()).ToString();
+                string numberOnlyAccount = new string((formULE.textBoxUtaloBSzama.Text).Where(char.IsDigit).ToArray());
                 if (numberOnlyAccount.Length == 24 && numberOnlyAccount.Substring(16, 8) == "00000000")
                 {
                     numberOnlyAccount = numberOnlyAccount.Substring(0, 16);
@@ -69,8 +69,8 @@ namespace utalasFileExport
                 }
                 else
                 {
-                    tempText += formULE.textBoxUtaloNeve.Text.ToString();
-                    tempText += utilFunctions.karakterGen(35 - (formULE.textBoxUtaloNeve.Text.ToString()).Length, " ");
+                    tempText += formULE.textBoxUtaloNeve.Text;
+                    tempText += utilFunctions.karakterGen(35 - formULE.textBoxUtaloNeve.Text.Length, " ");
                 } // mezőfelhasználás helye //Egyedi utalásjogcím bankszámlatulajdonosnak
 
                 tempText += utilFunctions.karakterGen(70, " "); //Üres rész
@@ -100,7 +100,7 @@ namespace utalasFileExport
                         tempText += osszegSzoveg.Substring(0, 10); //32-41.pozíció - Tétel összege(nullákkal balról jobbra kitöltve) 
                     }
                     tempText += new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray()); //42-65.pozíció - Utaló bankszámlaszám (nullákkal balról jobbra kitöltve)
-                    tempText += (utilFunctions.karakterGen(24 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).ToString().Length, " ")); //66-89.pozíció - Utaló bankszámlaszám (szóközzel betöltve, jobbra igazítva)
+                    tempText += (utilFunctions.karakterGen(24 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).Length, " ")); //66-89.pozíció - Utaló bankszámlaszám (szóközzel betöltve, jobbra igazítva)
                     tempText += (formULE.dataGridUtalasLista.Rows[i].Cells[8].Value.ToString()); //90-113.pozíció - Kedvezményezett IBAN azonosítója (üres, ha nem IBAN a számlaszám)
                     tempText += (utilFunctions.karakterGen(24 - formULE.dataGridUtalasLista.Rows[i].Cells[8].Value.ToString().Length, " ")); //90-113.pozíció - Kedvezményezett IBAN azonosítója (üres, ha nem IBAN a számlaszám)
                                                                                                                                       //Kedvezményezett neve

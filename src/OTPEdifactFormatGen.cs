@@ -39,7 +39,7 @@ namespace utalasFileExport
                     osszeiro += "DO";
                     osszeiro += referenciaszam.ToString("yyyyMMddHHmmss");
 
-                    string bszam = new string(formULE.textBoxUtaloBSzama.Text.Where(Char.IsDigit).ToArray()).ToString();
+                    string bszam = new string(formULE.textBoxUtaloBSzama.Text.Where(Char.IsDigit).ToArray());
 
                     // A 24-digit account ending in eight zeros is shortened to its first 16 digits, so
                     // the 24- and 16-digit forms of the same account produce identical output.
@@ -57,13 +57,13 @@ namespace utalasFileExport
                     osszeiro += (formULE.textBoxUtaloNeve.Text.Length > 32 ? formULE.textBoxUtaloNeve.Text.Substring(0, 32) : formULE.textBoxUtaloNeve.Text);
                     // A payer name longer than 32 characters is cut; its pad count is then negative
                     // and adds nothing.
-                    osszeiro += (util.karakterGen(32 - formULE.textBoxUtaloNeve.Text.ToString().Length, " "));
+                    osszeiro += (util.karakterGen(32 - formULE.textBoxUtaloNeve.Text.Length, " "));
 
 
                     osszeiro += (util.karakterGen(117, " "));
                     //készpénzfizetési fiók vagy pénzforgalmi számlaszám (kedv.fiz.aj.)
-                    osszeiro += new string(formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString().Where(Char.IsDigit).ToArray()).ToString();
-                    osszeiro += (util.karakterGen(47 - new string(formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString().Where(Char.IsDigit).ToArray()).ToString().Length, " "));
+                    osszeiro += new string(formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString().Where(Char.IsDigit).ToArray());
+                    osszeiro += (util.karakterGen(47 - new string(formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString().Where(Char.IsDigit).ToArray()).Length, " "));
                     osszeiro += "0";
 
                     osszeiro += (util.karakterGen(64, " "));
@@ -105,13 +105,13 @@ namespace utalasFileExport
                     osszeiro += "2";
 
                     //utalás összege 
-                    if (!(new string(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00").Where(Char.IsDigit).ToArray()).ToString().Length > 13))
+                    if (!(new string(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00").Where(Char.IsDigit).ToArray()).Length > 13))
                     {
                         // Written with two decimals, every digit kept and left-padded with zeros to
                         // 13, so "1 234,5" becomes "0000000123450", which fits the implied-decimals
                         // flag "2" written before it.
-                        osszeiro += (util.karakterGen(13 - new string(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00").Where(Char.IsDigit).ToArray()).ToString().Length, "0"));
-                        osszeiro += new string(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00").Where(Char.IsDigit).ToArray()).ToString();
+                        osszeiro += (util.karakterGen(13 - new string(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00").Where(Char.IsDigit).ToArray()).Length, "0"));
+                        osszeiro += new string(Convert.ToDecimal(formULE.dataGridUtalasLista.Rows[i].Cells[5].Value).ToString("0.00").Where(Char.IsDigit).ToArray());
                     }
                     else
                     {

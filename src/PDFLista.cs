@@ -37,13 +37,13 @@ namespace utalasFileExport
             
             i = helper.GetLinePosition(19, 9, true);
             helper.Gfx.DrawString("Utaló neve:", txtFont, XBrushes.Black, XUnit.FromMillimeter(20), i, XStringFormats.TopLeft);
-            helper.Gfx.DrawString(formULE.textBoxUtaloNeve.Text.ToString(), txtFont, XBrushes.Black, XUnit.FromMillimeter(50), i, XStringFormats.TopLeft);
+            helper.Gfx.DrawString(formULE.textBoxUtaloNeve.Text, txtFont, XBrushes.Black, XUnit.FromMillimeter(50), i, XStringFormats.TopLeft);
             // Right-aligned at 275 mm, so the value date ends near the same edge as the table rule
             // that stops at 276 mm.
-            helper.Gfx.DrawString("Értéknap:  " + formULE.textBoxErteknap.Text.ToString(), txtFont, XBrushes.Black, XUnit.FromMillimeter(275), i, XStringFormats.TopRight);
+            helper.Gfx.DrawString("Értéknap:  " + formULE.textBoxErteknap.Text, txtFont, XBrushes.Black, XUnit.FromMillimeter(275), i, XStringFormats.TopRight);
             i = helper.GetLinePosition(19, 9, true);
             helper.Gfx.DrawString("Utaló számlaszáma:", txtFont, XBrushes.Black, XUnit.FromMillimeter(20), i, XStringFormats.TopLeft);
-            helper.Gfx.DrawString(formULE.textBoxUtaloBSzama.Text.ToString(), txtFont, XBrushes.Black, XUnit.FromMillimeter(50), i, XStringFormats.TopLeft);
+            helper.Gfx.DrawString(formULE.textBoxUtaloBSzama.Text, txtFont, XBrushes.Black, XUnit.FromMillimeter(50), i, XStringFormats.TopLeft);
 
 
             Int32 cnt = dgvr.Count;

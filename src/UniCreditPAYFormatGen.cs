@@ -22,7 +22,7 @@ namespace utalasFileExport
                 tempText = "";
 
                 tempText += "23"; //0-1. pozíció
-                string numberOnlyAccount = new string((formULE.textBoxUtaloBSzama.Text).Where(char.IsDigit).ToArray()).ToString();
+                string numberOnlyAccount = new string((formULE.textBoxUtaloBSzama.Text).Where(char.IsDigit).ToArray());
                 tempText += numberOnlyAccount; //2-25.pozíció - Utaló számlaszám
                 tempText += (utilFunctions.karakterGen(24 - numberOnlyAccount.Length, " ")); //2-25.pozíció - (szóközzel kitöltve)
                 tempText += "HUF"; // 26-28.pozíció
@@ -45,10 +45,10 @@ namespace utalasFileExport
                     tempText += "43"; //0-1.pozíció
                     tempText += utilFunctions.karakterGen(6-((i + 1).ToString().Length),"0"); //2-7.pozíció - Tételazonosító (nullákkal balról jobbra kitöltve, legyen 000001-től kezdődően)
                     tempText +=(i+1).ToString();
-                    string szamlaszamNullakkal = new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray()).ToString();
-                    szamlaszamNullakkal += utilFunctions.karakterGen(24 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).ToString().Length, "0"); //Számlaszám (nullákkal jobbra kitöltve)
+                    string szamlaszamNullakkal = new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray());
+                    szamlaszamNullakkal += utilFunctions.karakterGen(24 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).Length, "0"); //Számlaszám (nullákkal jobbra kitöltve)
                     szamlaszamokOsszege += decimal.Parse(szamlaszamNullakkal);
-                    tempText += new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray()) + utilFunctions.karakterGen(24 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).ToString().Length, " "); //8-31.pozíció - Számlaszám (szóközzel kitöltve)
+                    tempText += new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray()) + utilFunctions.karakterGen(24 - (new string((formULE.dataGridUtalasLista.Rows[i].Cells[1].FormattedValue.ToString()).Where(char.IsDigit).ToArray())).Length, " "); //8-31.pozíció - Számlaszám (szóközzel kitöltve)
                     //Kedvezményezett neve
 
                     if (formULE.dataGridUtalasLista.Rows[i].Cells[0].Value.ToString().Length > 32)
