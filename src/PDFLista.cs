@@ -15,8 +15,6 @@ namespace utalasFileExport
         public void ListaGen(FormUtalasListaElonezet formULE, DateTimePicker dateTimePickerPeriodFrom, DateTimePicker dateTimePickerPeriodTo, String fejlecText)
         {
             PdfDocument document = new PdfDocument();
-            XUnit marginleft = XUnit.FromCentimeter(1.5);
-            XUnit fontsize = XUnit.FromCentimeter(2.5);
             XFont fejlecFont = new XFont("Arial", 13, XFontStyle.Bold);
             XFont fejlecSmallFont = new XFont("Arial", 9, XFontStyle.Bold);
             XFont txtFont = new XFont("Arial", 9, XFontStyle.Regular);
@@ -29,11 +27,11 @@ namespace utalasFileExport
             // Each GetLinePosition call moves the cursor down and returns the new y; calls with
             // false may start a new page, which is how the table header gets repeated.
             XUnit i = helper.GetLinePosition(18, 13, true);
-            helper.Gfx.DrawString(fejlecText, fejlecFont, XBrushes.Black, (double)helper.Page.Width / 2, i, XStringFormats.TopCenter);
+            helper.Gfx.DrawString(fejlecText, fejlecFont, XBrushes.Black, helper.Page.Width / 2, i, XStringFormats.TopCenter);
             i = helper.GetLinePosition(39, 9, true);
             // Period line in yyyy.MM.dd form, e.g. 2012.01.01 - 2012.01.31, centred under the
             // title.
-            helper.Gfx.DrawString(dateTimePickerPeriodFrom.Value.ToString("yyyy.MM.dd") + " - " + dateTimePickerPeriodTo.Value.ToString("yyyy.MM.dd"), fejlecSmallFont, XBrushes.Black, (double)helper.Page.Width / 2, i, XStringFormats.TopCenter);
+            helper.Gfx.DrawString(dateTimePickerPeriodFrom.Value.ToString("yyyy.MM.dd") + " - " + dateTimePickerPeriodTo.Value.ToString("yyyy.MM.dd"), fejlecSmallFont, XBrushes.Black, helper.Page.Width / 2, i, XStringFormats.TopCenter);
             
             i = helper.GetLinePosition(19, 9, true);
             helper.Gfx.DrawString("Utaló neve:", txtFont, XBrushes.Black, XUnit.FromMillimeter(20), i, XStringFormats.TopLeft);
@@ -46,9 +44,7 @@ namespace utalasFileExport
             helper.Gfx.DrawString(formULE.textBoxUtaloBSzama.Text, txtFont, XBrushes.Black, XUnit.FromMillimeter(50), i, XStringFormats.TopLeft);
 
 
-            Int32 cnt = dgvr.Count;
-
-            for (int dgvr_i = 0; dgvr_i < cnt; dgvr_i++)
+            for (int dgvr_i = 0; dgvr_i < dgvr.Count; dgvr_i++)
             {
                 // The column header is drawn before the first row and again whenever the helper
                 // has just opened a page, so every page starts with headers.
@@ -74,22 +70,22 @@ namespace utalasFileExport
                 helper.Gfx.DrawString(dgvr[dgvr_i].Cells[5].FormattedValue.ToString(), txtFont, XBrushes.Black, XUnit.FromMillimeter(100), i, XStringFormats.TopRight);
                 // The currency is always printed as HUF, whatever the row holds.
                 helper.Gfx.DrawString("HUF", txtFont, XBrushes.Black, XUnit.FromMillimeter(107), i, XStringFormats.TopCenter);
-                String teststring = dgvr[dgvr_i].Cells[3].FormattedValue.ToString();
+                String cellaSzoveg = dgvr[dgvr_i].Cells[3].FormattedValue.ToString();
                 // The remittance text is cut to 30 characters without a marker, keeping it clear
                 // of the name column at 173 mm.
-                if (teststring.Length > 30)
+                if (cellaSzoveg.Length > 30)
                 {
-                    teststring = teststring.Substring(0, 30);
+                    cellaSzoveg = cellaSzoveg.Substring(0, 30);
                 }
-                helper.Gfx.DrawString(teststring, txtFont, XBrushes.Black, XUnit.FromMillimeter(115), i, XStringFormats.TopLeft);
-                teststring = dgvr[dgvr_i].Cells[0].FormattedValue.ToString();
+                helper.Gfx.DrawString(cellaSzoveg, txtFont, XBrushes.Black, XUnit.FromMillimeter(115), i, XStringFormats.TopLeft);
+                cellaSzoveg = dgvr[dgvr_i].Cells[0].FormattedValue.ToString();
                 // Names over 30 characters become 26 characters plus "...", e.g. 40 characters
                 // become 29.
-                if (teststring.Length > 30)
+                if (cellaSzoveg.Length > 30)
                 {
-                    teststring = teststring.Substring(0, 26)+ "...";
+                    cellaSzoveg = cellaSzoveg.Substring(0, 26)+ "...";
                 }
-                helper.Gfx.DrawString(teststring, txtFont, XBrushes.Black, XUnit.FromMillimeter(173), i, XStringFormats.TopLeft);
+                helper.Gfx.DrawString(cellaSzoveg, txtFont, XBrushes.Black, XUnit.FromMillimeter(173), i, XStringFormats.TopLeft);
                 helper.Gfx.DrawString(dgvr[dgvr_i].Cells[4].FormattedValue.ToString(), txtFont, XBrushes.Black, XUnit.FromMillimeter(230), i, XStringFormats.TopLeft);
                 helper.Gfx.DrawString(dgvr[dgvr_i].Cells[7].FormattedValue.ToString(), txtFont, XBrushes.Black, XUnit.FromMillimeter(260), i, XStringFormats.TopLeft);
                 
