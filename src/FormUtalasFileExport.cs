@@ -79,7 +79,7 @@ namespace utalasFileExport {
 			formULE.buttonUjTetel.Click += (s, e) => ujTetel(formULE);
 			formULE.buttonTorol.Click += (s, e) => tetelTorol(formULE);
 			formULE.buttonLista.Click += (s, e) => listaKeszit(formULE);
-			formULE.button1.Click += (s, e) => exportIndit(formULE);
+			formULE.buttonExport.Click += (s, e) => exportIndit(formULE);
 			formULE.buttonCancel.Click += (s, e) => formULE.Close();
 			return formULE;
 		}
@@ -128,14 +128,14 @@ namespace utalasFileExport {
 		}
 
 		/// <summary>
-		/// The preview sets dt_hibajelzo for each account cell it formats, so every row's account
+		/// The preview sets jbsz_hibajelzo for each account cell it formats, so every row's account
 		/// is formatted here and a single bad one refuses the export.
 		/// </summary>
 		public string exportHiba(FormUtalasListaElonezet formULE) {
 			bool hibasSzamla = formULE.utbsz_hibajelzo;
 			foreach(DataGridViewRow sor in formULE.dataGridUtalasLista.Rows) {
 				object formazott = sor.Cells[1].FormattedValue;
-				hibasSzamla |= formULE.dt_hibajelzo;
+				hibasSzamla |= formULE.jbsz_hibajelzo;
 			}
 			if(hibasSzamla) {
 				return "Hibás bankszámlaszám! Javítsa a pirossal jelölt számlaszámot.";

@@ -16,7 +16,7 @@ namespace utalasFileExport {
 		public TextBox textBoxUtaloNeve;
 		private Label label2;
 		public TextBox textBoxUtaloBSzama;
-		public Button button1;
+		public Button buttonExport;
 		private Label label3;
 		public TextBox textBoxErteknap;
 		public Button buttonCancel;
@@ -25,7 +25,7 @@ namespace utalasFileExport {
 		public Button buttonUjTetel;
 		public Panel panelNewDelButtons;
 		public bool utbsz_hibajelzo = false; //utaloBankszHibajelzo
-		public bool dt_hibajelzo = false; //dateTimeHibajelzo
+		public bool jbsz_hibajelzo = false; //jogosultBankszHibajelzo
 		string orig_date_string = "";
 		bool cellValueChanged_fut = false;
 		ToolTip toolTipUtaloBSzama = new ToolTip();
@@ -157,11 +157,11 @@ namespace utalasFileExport {
 					dcell.ToolTipText = "Hibás bankszámlaszám!";
 					// Overwritten for each formatted account cell, so it reflects the last one
 					// painted, not the whole grid.
-					dt_hibajelzo = true;
+					jbsz_hibajelzo = true;
 				} else {
 					e.CellStyle.ForeColor = Color.Black;
 					dcell.ToolTipText = "";
-					dt_hibajelzo = false;
+					jbsz_hibajelzo = false;
 				}
 			}
 		}
@@ -300,7 +300,7 @@ namespace utalasFileExport {
 		}
 		#endregion
 
-		private void button1_Click(object sender, EventArgs e) {
+		private void buttonExport_Click(object sender, EventArgs e) {
 		}
 
 		private void buttonCancel_Click(object sender, EventArgs e) {
@@ -342,7 +342,7 @@ namespace utalasFileExport {
 			this.textBoxUtaloNeve = new TextBox();
 			this.label2 = new Label();
 			this.textBoxUtaloBSzama = new TextBox();
-			this.button1 = new Button();
+			this.buttonExport = new Button();
 			this.label3 = new Label();
 			this.textBoxErteknap = new TextBox();
 			this.buttonCancel = new Button();
@@ -441,16 +441,16 @@ namespace utalasFileExport {
 			this.textBoxUtaloBSzama.TextAlign = HorizontalAlignment.Center;
 			this.textBoxUtaloBSzama.TextChanged += new EventHandler(this.textBoxUtaloBSzama_TextChanged);
 			//
-			// button1
+			// buttonExport
 			//
-			this.button1.Location = new Point(806, 465);
-			this.button1.Name = "button1";
-			this.button1.Size = new Size(160, 50);
-			this.button1.TabIndex = 8;
-			this.button1.TabStop = false;
-			this.button1.Text = "Utalás Fájl Export";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new EventHandler(this.button1_Click);
+			this.buttonExport.Location = new Point(806, 465);
+			this.buttonExport.Name = "buttonExport";
+			this.buttonExport.Size = new Size(160, 50);
+			this.buttonExport.TabIndex = 8;
+			this.buttonExport.TabStop = false;
+			this.buttonExport.Text = "Utalás Fájl Export";
+			this.buttonExport.UseVisualStyleBackColor = true;
+			this.buttonExport.Click += new EventHandler(this.buttonExport_Click);
 			//
 			// label3
 			//
@@ -536,7 +536,7 @@ namespace utalasFileExport {
 			this.Controls.Add(this.buttonCancel);
 			this.Controls.Add(this.textBoxErteknap);
 			this.Controls.Add(this.label3);
-			this.Controls.Add(this.button1);
+			this.Controls.Add(this.buttonExport);
 			this.Controls.Add(this.textBoxUtaloBSzama);
 			this.Controls.Add(this.label2);
 			this.Controls.Add(this.textBoxUtaloNeve);
